@@ -116,6 +116,11 @@ public class mainMenuScript : MonoBehaviour {
 		musicSlider.value = PlayerPrefs.GetFloat("musicVolume");
 		sfxSlider.value = PlayerPrefs.GetFloat("sfxVolume");
 
+		// A paid item that has never been set is locked; a bought one keeps its "no".
+		foreach (string itemKey in new string[] {"blueLocked", "greenLocked", "yellowLocked", "orangeLocked", "purpleLocked", "pinkLocked", "cyanLocked", "rainLocked", "colorblindLocked", "edgeDetectionLocked", "inebriatedLocked", "nearSightedLocked"}){
+			if (!PlayerPrefs.HasKey(itemKey))
+				PlayerPrefs.SetString(itemKey, "yes");
+		}
 	}
 	/// <summary>
 	/// Runs every frame and rebuilds all shop and record UI from PlayerPrefs. That makes
