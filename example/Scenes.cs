@@ -44,9 +44,8 @@ public static class Scenes {
 		GameObject cam = make("theCam", null, 0, 3, -5);
 		movement.playerCam = cam.AddComponent<Camera>();
 		cam.AddComponent<followPlayer>().player = player.transform;
-		cam.AddComponent<Grayscale>();
-		cam.AddComponent<EdgeDetection>();
-		cam.AddComponent<MotionBlur>();
+		foreach (Behaviour effect in new Behaviour[] { cam.AddComponent<Grayscale>(), cam.AddComponent<EdgeDetection>(), cam.AddComponent<MotionBlur>() })
+			effect.enabled = false;
 
 		GameObject track = make("track", null, 0, 0, 0);
 		track.AddComponent<platformMovement>();

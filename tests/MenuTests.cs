@@ -119,6 +119,8 @@ public class MenuTests : SceneTest {
 		Assert.Equal(new[] { true, false, false }, panels());
 		play("recordsAnimFunc");
 		Assert.Equal(new[] { false, true, false }, panels());
+		play("shopAnimFunc");
+		Assert.Equal(new[] { true, false, false }, panels());
 		play("optionsMenuFunc");
 		Assert.Equal(new[] { false, false, true }, panels());
 		play("optionsMenuFunc");
