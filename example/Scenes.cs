@@ -57,13 +57,10 @@ public static class Scenes {
 		checkpoint.AddComponent<Renderer>();
 		named["theCheckpointMarker"] = checkpoint;
 		make("distMarker", track, 0, 0, 0);
-		coin(track, 0, 20).AddComponent<coinScript>();
-		GameObject redCoinHolder = make("redCoinHolder", track, 3, 1, 30);
-		redCoinHolder.AddComponent<activeScript>();
-		GameObject redCoin = make("redCoin", redCoinHolder, 3, 1, 30);
+		coin("coin", track, 0, 20);
+		GameObject redCoin = coin("redCoin", track, 3, 30);
 		redCoin.tag = "redCoin";
-		box(redCoin, 1, 1, 1, true);
-		redCoin.AddComponent<coinScript>();
+		redCoin.transform.parent.gameObject.AddComponent<activeScript>();
 		GameObject obstacle = make("obstacle", track, 0, 1, 45);
 		obstacle.tag = "Obstacle";
 		box(obstacle, 1, 1, 1, false);
@@ -118,9 +115,10 @@ public static class Scenes {
 	}
 
 	// A coin sits under a holder of its own, since collecting it destroys its parent.
-	static GameObject coin(GameObject parent, float x, float z) {
-		GameObject coin = make("coin", make("coinHolder", parent, x, 1, z), x, 1, z);
+	static GameObject coin(string name, GameObject parent, float x, float z) {
+		GameObject coin = make(name, make(name + "Holder", parent, x, 1, z), x, 1, z);
 		box(coin, 1, 1, 1, true);
+		coin.AddComponent<coinScript>();
 		return coin;
 	}
 
@@ -129,7 +127,7 @@ public static class Scenes {
 		platform.tag = "Platform";
 		platform.AddComponent<platformMovement>();
 		box(platform, 9, 1, 30, false);
-		coin(platform, 0, 10).AddComponent<coinScript>();
+		coin("coin", platform, 0, 10);
 		return Engine.Prefab(platform);
 	}
 }

@@ -34,7 +34,7 @@ namespace UnityEngine
 	{
 		public string tag = "Untagged";
 		public bool activeSelf = true;
-		public bool inScene = true;
+		internal bool inScene = true;
 		public readonly Transform transform;
 		readonly List<Component> components = new List<Component>();
 
@@ -137,7 +137,7 @@ namespace UnityEngine
 	{
 		public Vector3 localPosition;
 		public Quaternion rotation;
-		public readonly List<Transform> children = new List<Transform>();
+		internal readonly List<Transform> children = new List<Transform>();
 		Transform parentTransform;
 
 		public Vector3 position

@@ -64,7 +64,7 @@ public class RunTests : SceneTest {
 		Assert.Equal("x3", text("multiplierText"));
 		Assert.Equal(Color.yellow, find<Image>("level3Bulb").color);
 		Assert.Equal(Color.black, find<Image>("level4Bulb").color);
-		Assert.False(coin.inScene);
+		Assert.DoesNotContain(coin, Engine.objects);
 
 		GameObject red = find("redCoinHolder");
 		red.SetActive(true);
