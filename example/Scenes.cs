@@ -61,17 +61,14 @@ public static class Scenes {
 		GameObject redCoin = coin("redCoin", track, 3, 30);
 		redCoin.tag = "redCoin";
 		redCoin.transform.parent.gameObject.AddComponent<activeScript>();
-		GameObject obstacle = make("obstacle", track, 0, 1, 45);
-		obstacle.tag = "Obstacle";
-		box(obstacle, 1, 1, 1, false);
-		obstacle.AddComponent<obstacleCollision>().rb = obstacle.AddComponent<Rigidbody>();
+		obstacle(track, 45);
 
 		make("collectParticle", null, 0, 0, 0).tag = "coinParticle";
 		make("redCollectParticle", null, 0, 0, 0).tag = "redCoinParticle";
 		make("platformSpawnPoint", null, 0, 0, 120);
 		GameObject master = make("gameMaster", null, 0, 0, -32);
 		box(master, 20, 4, 6, true);
-		master.AddComponent<gameMasterScript>().prePlatform = new[] { platform("platformA"), platform("platformB") };
+		master.AddComponent<gameMasterScript>().prePlatform = new[] { platform("platformA", -3), platform("platformB", 3) };
 		make("transition", null, 0, 0, 0).AddComponent<loadGame>().sceneName = "mainMenu";
 	}
 
@@ -122,12 +119,27 @@ public static class Scenes {
 		return coin;
 	}
 
-	static GameObject platform(string name) {
+	static void obstacle(GameObject parent, float z) {
+		GameObject obstacle = make("obstacle", parent, 0, 1, z);
+		obstacle.tag = "Obstacle";
+		box(obstacle, 1, 1, 1, false);
+		obstacle.AddComponent<obstacleCollision>().rb = obstacle.AddComponent<Rigidbody>();
+	}
+
+	// Spawned at z 120, a platform's floor reaches back under the cube, and its trigger at the back
+	// end reaches the game master only as the floor's far end comes under the cube.
+	static GameObject platform(string name, float coinLane) {
 		GameObject platform = make(name, null, 0, 0, 0);
 		platform.tag = "Platform";
 		platform.AddComponent<platformMovement>();
-		box(platform, 9, 1, 30, false);
-		coin("coin", platform, 0, 10);
+		box(platform, 1, 1, 1, true);
+		box(make("platformFloor", platform, 0, 0, -45), 9, 1, 154, false);
+		for (int i = 0; i < 15; i++)
+			coin("coin", platform, coinLane, -80 + 4 * i);
+		GameObject redCoin = coin("redCoin", platform, -coinLane, -50);
+		redCoin.tag = "redCoin";
+		redCoin.transform.parent.gameObject.AddComponent<activeScript>();
+		obstacle(platform, -15);
 		return Engine.Prefab(platform);
 	}
 }

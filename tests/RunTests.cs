@@ -104,16 +104,19 @@ public class RunTests : SceneTest {
 	}
 
 	[Fact]
-	public void platformsSpawnAtTheStartAndNeverRepeatThePrefabBefore() {
+	public void platformsSpawnAtTheStartAndNeverRepeatThePrefabBeforeAndCarryTheCube() {
+		Object.Destroy(find("floor"));
 		GameObject platform = Engine.objects.Single(o => o.tag == "Platform");
 		Assert.Equal(120f, platform.transform.position.z, 0);
 		for (int i = 0; i < 10; i++) {
-			platform.transform.position = new Vector3(0, 0, -40);
-			Engine.Step();
+			platform.transform.position = new Vector3(0, 0, -28);
+			stepUntil(() => !Engine.objects.Contains(platform));
 			GameObject next = Engine.objects.Single(o => o.tag == "Platform");
 			Assert.NotEqual(platform.name, next.name);
 			platform = next;
 		}
+		play("frames 60");
+		Assert.False(playerMovement.ringOut);
 	}
 
 	[Fact]
