@@ -58,9 +58,7 @@ public static class Scenes {
 		named["theCheckpointMarker"] = checkpoint;
 		make("distMarker", track, 0, 0, 0);
 		coin("coin", track, 0, 20);
-		GameObject redCoin = coin("redCoin", track, 3, 30);
-		redCoin.tag = "redCoin";
-		redCoin.transform.parent.gameObject.AddComponent<activeScript>();
+		redCoin(track, 3, 30);
 		obstacle(track, 45);
 
 		make("collectParticle", null, 0, 0, 0).tag = "coinParticle";
@@ -119,6 +117,12 @@ public static class Scenes {
 		return coin;
 	}
 
+	static void redCoin(GameObject parent, float x, float z) {
+		GameObject redCoin = coin("redCoin", parent, x, z);
+		redCoin.tag = "redCoin";
+		redCoin.transform.parent.gameObject.AddComponent<activeScript>();
+	}
+
 	static void obstacle(GameObject parent, float z) {
 		GameObject obstacle = make("obstacle", parent, 0, 1, z);
 		obstacle.tag = "Obstacle";
@@ -136,9 +140,7 @@ public static class Scenes {
 		box(make("platformFloor", platform, 0, 0, -45), 9, 1, 154, false);
 		for (int i = 0; i < 15; i++)
 			coin("coin", platform, coinLane, -80 + 4 * i);
-		GameObject redCoin = coin("redCoin", platform, -coinLane, -50);
-		redCoin.tag = "redCoin";
-		redCoin.transform.parent.gameObject.AddComponent<activeScript>();
+		redCoin(platform, -coinLane, -50);
 		obstacle(platform, -15);
 		return Engine.Prefab(platform);
 	}
