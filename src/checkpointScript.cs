@@ -21,9 +21,9 @@ public class checkpointScript : MonoBehaviour {
 		distMarker.transform.position = new Vector3(0,0,-45f + PlayerPrefs.GetFloat("longestDistTraveled"));
 
 		distMeter.maxValue = PlayerPrefs.GetFloat("longestDistTraveled");
-		// The marker's height is scaled so the record distance maps to 300 units; a record of 0
-		// divides by zero.
-		checkpointMarker.rectTransform.anchoredPosition = new Vector2(0, PlayerPrefs.GetFloat("distTraveled") / (PlayerPrefs.GetFloat("longestDistTraveled")/ 300f));
+		// The marker's height is scaled so the record distance maps to 300 units; with no record
+		// yet it stays at 0.
+		checkpointMarker.rectTransform.anchoredPosition = new Vector2(0, PlayerPrefs.GetFloat("longestDistTraveled") > 0 ? PlayerPrefs.GetFloat("distTraveled") / (PlayerPrefs.GetFloat("longestDistTraveled")/ 300f) : 0);
 	}
 
 

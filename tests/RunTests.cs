@@ -172,6 +172,7 @@ public class RunTests : SceneTest {
 
 	[Fact]
 	public void theDistanceRecordFollowsTheTrack() {
+		Assert.Equal(0, find<Image>("checkpointMarker").rectTransform.anchoredPosition.y);
 		play("frames 120");
 		Assert.Equal(-trackZ, PlayerPrefs.GetFloat("distTraveled"));
 		Assert.Equal(-trackZ, PlayerPrefs.GetFloat("longestDistTraveled"));
@@ -182,6 +183,7 @@ public class RunTests : SceneTest {
 		Assert.Equal(1000, find<Slider>("distMeter").maxValue);
 		Assert.Equal(-45 + run + trackZ, find("checkpoint").transform.position.z, 3);
 		Assert.Equal(955 + trackZ, find("distMarker").transform.position.z, 3);
+		Assert.Equal(run * 0.3f, find<Image>("checkpointMarker").rectTransform.anchoredPosition.y, 3);
 		Assert.Equal(1000, PlayerPrefs.GetFloat("longestDistTraveled"));
 	}
 
