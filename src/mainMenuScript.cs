@@ -225,8 +225,7 @@ public class mainMenuScript : MonoBehaviour {
 			cyanTopText.color = Color.black;
 		}	
 
-		// Rain uses rainPrice, not colorPrice. Each item's threshold here must match the price its
-		// equip method stores in productPrice.
+		// Rain uses rainPrice, not colorPrice.
 		if (PlayerPrefs.GetString("rainLocked") == "yes" && PlayerPrefs.GetInt("Bank") >= rainPrice){
 			rainTopText.color = shopGreen;
 		} else if (PlayerPrefs.GetString("rainLocked") == "yes" && PlayerPrefs.GetInt("Bank") < rainPrice) {
@@ -576,10 +575,7 @@ public class mainMenuScript : MonoBehaviour {
 	public void equipBlueCube(){
 		if (PlayerPrefs.GetString("blueLocked") == "yes" && PlayerPrefs.GetInt("Bank") >= colorPrice){
 			productName = "Blue Cube";
-			// This literal is what gets charged, while colorPrice is what gets checked. The two
-			// must stay equal, or a player could pass the check and then fail, or overpay, at
-			// confirm time.
-			productPrice = 500;
+			productPrice = colorPrice;
 			itemLocked = "blueLocked";
 			confirmationAnim.SetBool("open",true);
 			sfxManager.PlayOneShot(clickSound);
@@ -604,7 +600,7 @@ public class mainMenuScript : MonoBehaviour {
 	public void equipGreenCube(){
 		if (PlayerPrefs.GetString("greenLocked") == "yes" && PlayerPrefs.GetInt("Bank") >= colorPrice){
 			productName = "Green Cube";
-			productPrice = 500;
+			productPrice = colorPrice;
 			itemLocked = "greenLocked";
 			confirmationAnim.SetBool("open",true);
 			sfxManager.PlayOneShot(clickSound);
@@ -627,7 +623,7 @@ public class mainMenuScript : MonoBehaviour {
 	public void equipYellowCube(){
 		if (PlayerPrefs.GetString("yellowLocked") == "yes" && PlayerPrefs.GetInt("Bank") >= colorPrice){
 			productName = "Yellow Cube";
-			productPrice = 500;
+			productPrice = colorPrice;
 			itemLocked = "yellowLocked";
 			confirmationAnim.SetBool("open",true);
 			sfxManager.PlayOneShot(clickSound);
@@ -650,7 +646,7 @@ public class mainMenuScript : MonoBehaviour {
 	public void equipOrangeCube(){
 		if (PlayerPrefs.GetString("orangeLocked") == "yes" && PlayerPrefs.GetInt("Bank") >= colorPrice){
 			productName = "Orange Cube";
-			productPrice = 500;
+			productPrice = colorPrice;
 			itemLocked = "orangeLocked";
 			confirmationAnim.SetBool("open",true);
 			sfxManager.PlayOneShot(clickSound);
@@ -673,7 +669,7 @@ public class mainMenuScript : MonoBehaviour {
 	public void equipPurpleCube(){
 		if (PlayerPrefs.GetString("purpleLocked") == "yes" && PlayerPrefs.GetInt("Bank") >= colorPrice){
 			productName = "Purple Cube";
-			productPrice = 500;
+			productPrice = colorPrice;
 			itemLocked = "purpleLocked";
 			confirmationAnim.SetBool("open",true);
 			sfxManager.PlayOneShot(clickSound);
@@ -696,7 +692,7 @@ public class mainMenuScript : MonoBehaviour {
 	public void equipPinkCube(){
 		if (PlayerPrefs.GetString("pinkLocked") == "yes" && PlayerPrefs.GetInt("Bank") >= colorPrice){
 			productName = "Pink Cube";
-			productPrice = 500;
+			productPrice = colorPrice;
 			itemLocked = "pinkLocked";
 			confirmationAnim.SetBool("open",true);
 			sfxManager.PlayOneShot(clickSound);
@@ -719,7 +715,7 @@ public class mainMenuScript : MonoBehaviour {
 	public void equipCyanCube(){
 		if (PlayerPrefs.GetString("cyanLocked") == "yes" && PlayerPrefs.GetInt("Bank") >= colorPrice){
 			productName = "Cyan Cube";
-			productPrice = 500;
+			productPrice = colorPrice;
 			itemLocked = "cyanLocked";
 			confirmationAnim.SetBool("open",true);
 			sfxManager.PlayOneShot(clickSound);
@@ -752,8 +748,7 @@ public class mainMenuScript : MonoBehaviour {
 	public void equipRain(){
 		if (PlayerPrefs.GetString("rainLocked") == "yes" && PlayerPrefs.GetInt("Bank") >= rainPrice){
 			productName = "Rain";
-			// Must equal rainPrice, which is what the shop checks against.
-			productPrice = 1250;
+			productPrice = rainPrice;
 			itemLocked = "rainLocked";
 			confirmationAnim.SetBool("open",true);
 			sfxManager.PlayOneShot(clickSound);
@@ -771,8 +766,7 @@ public class mainMenuScript : MonoBehaviour {
 	public void equipColorblind(){
 		if (PlayerPrefs.GetString("colorblindLocked") == "yes" && PlayerPrefs.GetInt("Bank") >= effectPrice){
 			productName = "Colorblind";
-			// Must equal effectPrice, which is what the shop checks against.
-			productPrice = 1500;
+			productPrice = effectPrice;
 			itemLocked = "colorblindLocked";
 			confirmationAnim.SetBool("open",true);
 			sfxManager.PlayOneShot(clickSound);
@@ -792,7 +786,7 @@ public class mainMenuScript : MonoBehaviour {
 	public void equipEdgeOutline(){
 		if (PlayerPrefs.GetString("edgeDetectionLocked") == "yes" && PlayerPrefs.GetInt("Bank") >= effectPrice){
 			productName = "Edge Outline";
-			productPrice = 1500;
+			productPrice = effectPrice;
 			itemLocked = "edgeDetectionLocked";
 			confirmationAnim.SetBool("open",true);
 			sfxManager.PlayOneShot(clickSound);
@@ -812,7 +806,7 @@ public class mainMenuScript : MonoBehaviour {
 	public void equipInebriated(){
 		if (PlayerPrefs.GetString("inebriatedLocked") == "yes" && PlayerPrefs.GetInt("Bank") >= effectPrice){
 			productName = "Inebriated";
-			productPrice = 1500;
+			productPrice = effectPrice;
 			itemLocked = "inebriatedLocked";
 			confirmationAnim.SetBool("open",true);
 			sfxManager.PlayOneShot(clickSound);
@@ -832,7 +826,7 @@ public class mainMenuScript : MonoBehaviour {
 	public void equipNearSighted(){
 		if (PlayerPrefs.GetString("nearSightedLocked") == "yes" && PlayerPrefs.GetInt("Bank") >= effectPrice){
 			productName = "Near Sighted";
-			productPrice = 1500;
+			productPrice = effectPrice;
 			itemLocked = "nearSightedLocked";
 			confirmationAnim.SetBool("open",true);
 			sfxManager.PlayOneShot(clickSound);
