@@ -34,7 +34,7 @@ public class gameMasterScript : MonoBehaviour {
 
 
 	//prefab stuff
-	int turtle = 1000;
+	int lastPrefab = 1000;
 	public GameObject platformSpawnPoint;
 	public GameObject[] prePlatform;
 
@@ -373,17 +373,17 @@ public class gameMasterScript : MonoBehaviour {
 	public void spawnPlatform()
 	{
 		// The loop rejects the prefab used last time, so the same platform never comes twice in a
-		// row; with a single prefab it never ends. turtle starts at 1000 so the first pick is
+		// row; with a single prefab it never ends. lastPrefab starts at 1000 so the first pick is
 		// always accepted.
 		int preFabRandom = Random.Range(0, prePlatform.Length);
 
-		while(preFabRandom == turtle)
+		while(preFabRandom == lastPrefab)
 		{
 			preFabRandom = Random.Range(0, prePlatform.Length);
 		}
 
 		Instantiate(prePlatform[preFabRandom], platformSpawnPoint.transform.position, platformSpawnPoint.transform.rotation);
-		turtle = preFabRandom;
+		lastPrefab = preFabRandom;
 	}
 
 
