@@ -156,10 +156,8 @@ public class playerMovement : MonoBehaviour
         camLag=Mathf.Clamp(camLag,0.04f,0.075f);
         cruiseTimer=Mathf.Clamp(cruiseTimer,0,5f);
 
-        var tempRotation=transform.rotation;
         // Rotation is reset every frame so that collisions never tip the player over.
-        tempRotation = Quaternion.Euler(0,0,0);
-        transform.rotation=tempRotation;
+        transform.rotation=Quaternion.Euler(0,0,0);
     }
 
     void FixedUpdate(){
