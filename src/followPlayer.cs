@@ -12,13 +12,13 @@ public class followPlayer : MonoBehaviour {
 	public AudioSource musicManager;
 	public AudioClip reflectingMusic;
 
-	private Vector3 velocityZ = Vector3.zero;
+	private Vector3 velocity = Vector3.zero;
 
 
 
 	void Start ()
 	{		
-		velocityZ = Vector3.zero;
+		velocity = Vector3.zero;
 	}
 
 
@@ -59,8 +59,8 @@ public class followPlayer : MonoBehaviour {
 	
 	void smoothFollow()
 	{
-		// velocityZ carries SmoothDamp's state between calls and must persist, so it is a field,
+		// velocity carries SmoothDamp's state between calls and must persist, so it is a field,
 		// not a local.
-		transform.position = Vector3.SmoothDamp(transform.position, desiredPosition, ref velocityZ, playerMovement.camLag);
+		transform.position = Vector3.SmoothDamp(transform.position, desiredPosition, ref velocity, playerMovement.camLag);
 	}
 }
